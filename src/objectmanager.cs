@@ -1,0 +1,124 @@
+using UnityEngine;
+
+/// <summary>
+/// Reveals items one at a time. items needs at least 10 entries, and entry 9 is the final zone.
+/// </summary>
+public class objectmanager : MonoBehaviour {
+    public GameObject[] items;
+
+	// Use this for initialization
+	void Start () {
+	    // Hides the first ten entries. A shorter array throws IndexOutOfRangeException here.
+	    for (int i=0;i<10; i++)
+        {
+            items[i].SetActive(false);
+        }
+        // Delayed by one second so that isfinal, which ItemProgressHud sets from its Update, is
+        // already in place when initial reads it.
+        Invoke("initial", 1f);
+	}
+	
+    int length;
+    int count;
+
+    int random;
+
+    public bool isfinal;
+
+
+    /// <summary>
+    /// Holds the four distinct item indexes picked for a normal run, in reveal order.
+    /// </summary>
+    int[] a = new int[4];
+
+    void initial()
+    {
+        if (isfinal == false)
+        {
+            // Pre-filled with -1 so empty slots never match a drawn index in norepeat.
+            for (int i = 0; i < a.Length; i++)
+            {
+                a[i] = -1;
+            }
+            for (int i = 0; i < a.Length; i++)
+            {
+                a[i] = generateRandom();
+                if (!norepeat(i))
+                {
+                    // On a duplicate, the same slot is drawn again.
+                    i--;
+                }
+            }
+            for (int i = 0; i < a.Length; i++)
+            {
+                Debug.Log(a[i]);
+            }
+            length = items.Length;
+            count = 0;
+
+            // For example, a = {3,7,0,5} reveals item 3 now, then 7, 0 and 5, then the final zone.
+            items[a[count]].SetActive(true);
+            count++;
+        }
+        else
+        {
+            count = 0;
+            items[count].SetActive(true);
+            count++;
+        }
+    }
+
+    int generateRandom()
+    {
+        return (int)Random.Range(0f, 9f);
+    }
+
+
+    /// <summary>
+    /// Returns true when slot index differs from every other slot.
+    /// </summary>
+    bool norepeat(int index)
+    {
+        for (int i=0;i<a.Length; i++)
+        {
+            if (index != i )
+            {
+                if (a[index] == a[i])
+                {
+                    return false;
+                }
+            }
+        }
+        return true;
+    }
+    public void nextItem()
+    {
+        if (!isfinal)
+        {
+            // After the four picked items, the final zone at items[9] is revealed.
+            if (count == 4)
+            {
+                items[9].SetActive(true);
+            }
+            else
+            {
+                items[a[count]].SetActive(true);
+                count++;
+            }
+        }
+        else
+        {
+            
+
+
+
+            items[count].SetActive(true);
+            // In final mode items appear in order 0 to 9. count stops at 9, so further calls
+            // reactivate items[9].
+            if (count < 9)
+            {
+                count++;
+            }
+        }
+    }
+}
