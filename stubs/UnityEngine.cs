@@ -85,7 +85,7 @@ namespace UnityEngine
         // Calls the method of that name after a delay in game time.
         public void Invoke(string methodName, float time)
         {
-            Application.invokes.Add(Tuple.Create(Time.time + time, this, methodName));
+            Application.invokes.Add((Time.time + time, this, methodName));
         }
 
         // Messages are found by name, private ones included, as Unity does.
@@ -104,8 +104,8 @@ namespace UnityEngine
     {
         public static int loadedLevel;
         public static Action sceneLoader; // the host's: builds the scene in code
-        internal static List<Tuple<float, MonoBehaviour, string>> invokes = new List<Tuple<float, MonoBehaviour, string>>();
-        static HashSet<Tuple<Collider2D, Collider2D>> touching = new HashSet<Tuple<Collider2D, Collider2D>>();
+        internal static List<(float time, MonoBehaviour target, string method)> invokes = new List<(float, MonoBehaviour, string)>();
+        static HashSet<(Collider2D, Collider2D)> touching = new HashSet<(Collider2D, Collider2D)>();
         static bool loading;
 
         public static void LoadLevel(int level)
@@ -139,11 +139,11 @@ namespace UnityEngine
             }
             Send("Update");
             Time.time += Time.deltaTime * Time.timeScale;
-            List<Tuple<float, MonoBehaviour, string>> due = invokes.Where(i => i.Item1 <= Time.time).OrderBy(i => i.Item1).ToList();
-            invokes.RemoveAll(i => i.Item1 <= Time.time);
-            foreach (Tuple<float, MonoBehaviour, string> i in due)
+            var due = invokes.Where(i => i.time <= Time.time).OrderBy(i => i.time).ToList();
+            invokes.RemoveAll(i => i.time <= Time.time);
+            foreach (var i in due)
             {
-                i.Item2.SendMessage(i.Item3);
+                i.target.SendMessage(i.method);
             }
             Input.keys.Clear();
             if (loading)
@@ -169,7 +169,7 @@ namespace UnityEngine
         static void Triggers()
         {
             List<Collider2D> colliders = GameObject.scene.Where(g => g.activeSelf).Select(g => g.GetComponent<Collider2D>()).Where(c => c).ToList();
-            HashSet<Tuple<Collider2D, Collider2D>> now = new HashSet<Tuple<Collider2D, Collider2D>>();
+            HashSet<(Collider2D, Collider2D)> now = new HashSet<(Collider2D, Collider2D)>();
             for (int i = 0; i < colliders.Count; i++)
             {
                 for (int j = i + 1; j < colliders.Count; j++)
@@ -177,30 +177,28 @@ namespace UnityEngine
                     Vector2 d = colliders[i].transform.position - colliders[j].transform.position;
                     if (d.magnitude < colliders[i].radius + colliders[j].radius)
                     {
-                        now.Add(Tuple.Create(colliders[i], colliders[j]));
+                        now.Add((colliders[i], colliders[j]));
                     }
                 }
             }
-            foreach (Tuple<Collider2D, Collider2D> pair in now.Except(touching))
+            foreach (var (a, b) in now.Except(touching))
             {
-                Contact(pair, "OnTriggerEnter2D");
+                Contact(a, b, "OnTriggerEnter2D");
+                Contact(b, a, "OnTriggerEnter2D");
             }
-            foreach (Tuple<Collider2D, Collider2D> pair in touching.Except(now))
+            foreach (var (a, b) in touching.Except(now))
             {
-                Contact(pair, "OnTriggerExit2D");
+                Contact(a, b, "OnTriggerExit2D");
+                Contact(b, a, "OnTriggerExit2D");
             }
             touching = now;
         }
 
-        static void Contact(Tuple<Collider2D, Collider2D> pair, string message)
+        static void Contact(Collider2D self, Collider2D other, string message)
         {
-            foreach (MonoBehaviour b in pair.Item1.gameObject.components.OfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf))
+            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf))
             {
-                b.SendMessage(message, pair.Item2);
-            }
-            foreach (MonoBehaviour b in pair.Item2.gameObject.components.OfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf))
-            {
-                b.SendMessage(message, pair.Item1);
+                b.SendMessage(message, other);
             }
         }
     }
