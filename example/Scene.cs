@@ -5,7 +5,7 @@ using UnityEngine.UI;
 
 public static class Scene
 {
-    public static GameObject raven, joystick, endingmask, dialog, ending, ending2, enemy, enemymanager, bird, reloadButton, reloadUI, camera;
+    public static GameObject raven, joystick, endingmask, ending, ending2, enemy, enemymanager, bird, reloadButton, reloadUI, camera;
     public static GameObject[] items, dialogs;
     public static Text sisterHud, itemHud;
     public static AudioSource music;
@@ -49,7 +49,7 @@ public static class Scene
         player.endingmask = endingmask = Make("endingmask", false);
         player.manager = Make("objectmanager", false);
 
-        dialog = Make("dialog");
+        GameObject dialog = Make("dialog");
         dialogmanager dialogmanager = dialog.AddComponent<dialogmanager>();
         dialogmanager.dialogs = dialogs = new GameObject[10];
         ending = Make("ending", false);

@@ -196,7 +196,11 @@ namespace UnityEngine
 
         static void Contact(Collider2D self, Collider2D other, string message)
         {
-            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>().Where(b => b.gameObject.activeSelf))
+            if (!self.gameObject.activeSelf)
+            {
+                return;
+            }
+            foreach (MonoBehaviour b in self.gameObject.components.OfType<MonoBehaviour>())
             {
                 b.SendMessage(message, other);
             }
