@@ -64,6 +64,7 @@ public class ItemTrigger : MonoBehaviour {
                 }
                 else //reached the final zone, show the ending
                 {
+                    called = true;
                     
                     // increaseHealth clamps the result to maxhealth.
                     other.gameObject.GetComponent<playercontrol>().increaseHealth(100f);

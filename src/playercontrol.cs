@@ -178,6 +178,10 @@ public class playercontrol : MonoBehaviour {
     public void increaseHealth(float value) //increase health (range of light)
     {
         currenthealth = currenthealth + value;
+        if (currenthealth > maxhealth)
+        {
+            currenthealth = maxhealth;
+        }
 
         anim.SetFloat("health", currenthealth);
         SetTransparency(1 - (currenthealth / 100f));
@@ -193,12 +197,6 @@ public class playercontrol : MonoBehaviour {
             heart.Stop();
         }
 
-        // The clamp comes after the animator and the transparency were set, so only the HUD HP
-        // below receives the clamped value.
-        if (currenthealth > maxhealth)
-        {
-            currenthealth = maxhealth;
-        }
         bloodhud.GetComponent<Animator>().SetFloat("HP", currenthealth);
     }
 

@@ -10,6 +10,7 @@ public class presentation : MonoBehaviour {
 	void Update () {
         if (Input.GetKeyDown(KeyCode.R)) //restart the match
         {
+            Time.timeScale = 1; // a restart while paused runs again
             Application.LoadLevel(Application.loadedLevel);
         }
 

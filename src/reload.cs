@@ -18,6 +18,7 @@ public class reload : MonoBehaviour, IPointerClickHandler {
     public void OnPointerClick(PointerEventData eventData)
     {
         // A click reloads the current scene, which resets unsaved state.
+        Time.timeScale = 1;
         Application.LoadLevel(Application.loadedLevel);
     }
 }
