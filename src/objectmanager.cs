@@ -29,35 +29,35 @@ public class objectmanager : MonoBehaviour {
     /// <summary>
     /// Holds the four distinct item indexes picked for a normal run, in reveal order.
     /// </summary>
-    int[] a = new int[4];
+    int[] picked = new int[4];
 
     void initial()
     {
         if (isfinal == false)
         {
             // Pre-filled with -1 so empty slots never match a drawn index in norepeat.
-            for (int i = 0; i < a.Length; i++)
+            for (int i = 0; i < picked.Length; i++)
             {
-                a[i] = -1;
+                picked[i] = -1;
             }
-            for (int i = 0; i < a.Length; i++)
+            for (int i = 0; i < picked.Length; i++)
             {
-                a[i] = generateRandom();
+                picked[i] = generateRandom();
                 if (!norepeat(i))
                 {
                     // On a duplicate, the same slot is drawn again.
                     i--;
                 }
             }
-            for (int i = 0; i < a.Length; i++)
+            for (int i = 0; i < picked.Length; i++)
             {
-                Debug.Log(a[i]);
+                Debug.Log(picked[i]);
             }
             length = items.Length;
             count = 0;
 
-            // For example, a = {3,7,0,5} reveals item 3 now, then 7, 0 and 5, then the final zone.
-            items[a[count]].SetActive(true);
+            // For example, picked = {3,7,0,5} reveals item 3 now, then 7, 0 and 5, then the final zone.
+            items[picked[count]].SetActive(true);
             count++;
         }
         else
@@ -79,11 +79,11 @@ public class objectmanager : MonoBehaviour {
     /// </summary>
     bool norepeat(int index)
     {
-        for (int i=0;i<a.Length; i++)
+        for (int i=0;i<picked.Length; i++)
         {
             if (index != i )
             {
-                if (a[index] == a[i])
+                if (picked[index] == picked[i])
                 {
                     return false;
                 }
@@ -102,7 +102,7 @@ public class objectmanager : MonoBehaviour {
             }
             else
             {
-                items[a[count]].SetActive(true);
+                items[picked[count]].SetActive(true);
                 count++;
             }
         }
