@@ -96,7 +96,7 @@ public class objectmanager : MonoBehaviour {
         if (!isfinal)
         {
             // After the four picked items, the final zone at items[9] is revealed.
-            if (count == 4)
+            if (count == picked.Length)
             {
                 items[9].SetActive(true);
             }

@@ -16,6 +16,6 @@ namespace CnControls
 		/// <summary>
 		/// Both is 3, so a bitwise test for Horizontal or for Vertical succeeds on it.
 		/// </summary>
-		Both = 1 | 2
+		Both = Horizontal | Vertical
 	}
 }
