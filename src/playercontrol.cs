@@ -79,7 +79,7 @@ public class playercontrol : MonoBehaviour {
                 {
                     // Normalised so speed does not depend on how far the stick is pushed.
                     move = move.normalized;
-                    Vector2 curPos = (Vector2)transform.position;
+                    Vector2 curPos = transform.position;
                     curPos.x += move.x * runingspeed * Time.deltaTime;
                     curPos.y += move.y * runingspeed * Time.deltaTime;
                     transform.position = curPos;
@@ -94,7 +94,7 @@ public class playercontrol : MonoBehaviour {
                 else //not enough stamina to run
                 {
                     move = move.normalized;
-                    Vector2 curPos = (Vector2)transform.position;
+                    Vector2 curPos = transform.position;
                     curPos.x += move.x * walkingspeed * Time.deltaTime;
                     curPos.y += move.y * walkingspeed * Time.deltaTime;
                     transform.position = curPos;
@@ -109,7 +109,7 @@ public class playercontrol : MonoBehaviour {
             else //walk!
             {
                 move = move.normalized;
-                Vector2 curPos = (Vector2)transform.position;
+                Vector2 curPos = transform.position;
                 curPos.x += move.x * walkingspeed * Time.deltaTime;
                 curPos.y += move.y * walkingspeed * Time.deltaTime;
                 transform.position = curPos;
